@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.SocialPlatforms.GameCenter;
+
+/// <summary>
+/// Holds no state or behaviour.
+/// </summary>
+public class CloudSaveSystem
+{
+
+}
