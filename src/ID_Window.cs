@@ -1,0 +1,5 @@
+public enum ID_Window
+{
+    Casino,
+    Shop
+}

@@ -1,0 +1,6 @@
+public enum ID_Zombie
+{
+    Walker,
+    Runner,
+    Tank
+}
