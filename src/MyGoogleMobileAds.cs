@@ -79,11 +79,11 @@ public class MyGoogleMobileAds : MonoBehaviour
         Vungle.onAdFinishedEvent += OnAdFinished; ;
 
         Vungle.onInitializeEvent += Vungle_onInitializeEvent;
+        Vungle.adPlayableEvent += Vungle_adPlayableEvent;
     }
 
     /// <summary>
-    /// Not subscribed to any event in the shown code, so load results come only from
-    /// RequestInterstitiaAD.
+    /// Reports a finished load to the waiting callback, besides the answers of RequestInterstitiaAD.
     /// </summary>
     private void Vungle_adPlayableEvent(string placementID, bool success)
     {

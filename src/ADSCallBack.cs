@@ -1,0 +1,7 @@
+public enum ADSCallBack
+{
+    Loaded,
+    FailedToLoad,
+    Opened,
+    Closed
+}
