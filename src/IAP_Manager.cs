@@ -53,6 +53,7 @@ public class IAP_Manager : MonoBehaviour
         // the first.
         callBack = _callBack;
         CodelessIAPStoreListener.InitializePurchasing();
+        CodelessIAPStoreListener.Instance.onInitializedEvent -= Instance_onInitializedEvent;
         CodelessIAPStoreListener.Instance.onInitializedEvent += Instance_onInitializedEvent;
     }
 

@@ -21,7 +21,7 @@ public class InternetTools : MonoBehaviour
     /// </summary>
     static IEnumerator AsyncCheckInternet(Action<bool> callBack)
     {
-        WWW www = new WWW("http://google.com");
+        using WWW www = new WWW("http://google.com");
         yield return www;
         if(www.bytesDownloaded == 0)
         {
