@@ -76,7 +76,7 @@ public class MyGoogleMobileAds : MonoBehaviour
 
         Vungle.onAdStartedEvent += OnAdStarted;
         // Finishing an ad, whether completed or skipped, is reported to the callback as Closed.
-        Vungle.onAdFinishedEvent += OnAdFinished; ;
+        Vungle.onAdFinishedEvent += OnAdFinished;
 
         Vungle.onInitializeEvent += Vungle_onInitializeEvent;
         Vungle.adPlayableEvent += Vungle_adPlayableEvent;
